@@ -23,9 +23,8 @@ public class Obstacle : MonoBehaviour
         }
         else if (collision.tag == "Player")
         {
-            // Destroys the found obstacle and hides "END", which makes NewGame show the restart
-            // screen.
-            Destroy(obstacle.gameObject);
+            // Destroys this obstacle and hides "END", which makes NewGame show the restart screen.
+            Destroy(gameObject);
             END.SetActive(false);
         }
     }
