@@ -1,5 +1,5 @@
-// Host: does the engine's part. It builds the game's one scene in code, as the Unity editor's
-// scene file would hold it, and runs its frames from keys read on standard input.
+// Host: does the engine's part. It builds the game's one scene in code and runs its frames from
+// keys read on standard input.
 using System;
 using System.Linq;
 using UnityEngine;

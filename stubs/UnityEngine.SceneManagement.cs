@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's scene manager and UI text, beside stubs/UnityEngine.cs.
+// Stand-in for the Unity engine's scene manager and UI text.
 namespace UnityEngine.SceneManagement
 {
     public struct Scene

@@ -59,16 +59,13 @@ public class GameObject
 
     public void SetActive(bool value) => activeSelf = value;
 
-    // Calls the method on each behaviour that has it, after its Start if that has not run yet.
+    // Calls the method on each behaviour that has it, after Start if that has not run yet.
     public void SendMessage(string method, object value = null)
     {
         foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>())
         {
-            if (!behaviour.started)
-            {
-                behaviour.started = true;
+            if (Engine.started.Add(behaviour))
                 Call(behaviour, "Start", null);
-            }
             if (method != "Start")
                 Call(behaviour, method, value);
         }
@@ -86,7 +83,6 @@ public class GameObject
 public class Component
 {
     public GameObject gameObject;
-    public bool started;
     public Transform transform => gameObject.transform;
     public string tag => gameObject.tag;
 
@@ -101,7 +97,6 @@ public class Component
         {
             Component clone = (Component)component.MemberwiseClone();
             clone.gameObject = copy;
-            clone.started = false;
             copy.components.Add(clone);
         }
         return copy;
@@ -177,20 +172,22 @@ public static class Debug
     public static void Log(object message) => Console.WriteLine(message);
 }
 
-// The scene and the frame loop: what the engine does around the scripts' calls.
+// The scene and the frame loop.
 public static class Engine
 {
     public static List<GameObject> objects = new List<GameObject>();
     public static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
     public static string scene, loading;
+    public static HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
     static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
     public static List<GameObject> Live() => objects.Where(o => o.activeSelf).ToList();
 
-    // Drops the scene's objects and builds it again with its registered builder.
+    // Drops the scene's objects and builds it anew.
     public static void Load(string name)
     {
         objects.Clear();
+        started.Clear();
         touching.Clear();
         scenes[scene = name]();
     }

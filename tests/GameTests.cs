@@ -1,5 +1,4 @@
 // One test a job of the game, each through the host's scene as dotnet run loads it.
-using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Program;
@@ -20,9 +19,8 @@ public class GameTests
     [Fact]
     public void TitleStaysFrozenUntilPlay()
     {
-        Load("w 20");
         float time = Time.time;
-        Press("w 20");
+        Load("w 20");
         Assert.Equal(time, Time.time);
         Assert.Equal(0f, Position("Player").x);
         Press("p 10");
@@ -48,8 +46,7 @@ public class GameTests
     public void SpawnersPutACopyAheadEachRate()
     {
         Load();
-        Vector3 spawner = Engine.objects.Single(o => o.GetComponent<CoinSpawn>() != null).transform.position;
-        Assert.Equal(spawner.x, Position("coin").x);
+        Assert.Equal(12.04f, Position("coin").x, 3);
         Assert.InRange(Position("coin").y, -2f, 2f);
         Assert.Equal(1, Count("bonus"));
         Press("40");
@@ -91,7 +88,9 @@ public class GameTests
     [Fact]
     public void ObstacleHitShowsRestartAndRestartGivesAFreshTitle()
     {
+        // Play and Restart do nothing while their panels are hidden.
         Load();
+        Press("p r");
         player.transform.position = new Vector3(30f, 0f);
         Press("");
         Assert.Equal(20f, Position("Obstacle").x);
@@ -104,18 +103,6 @@ public class GameTests
         Assert.Equal(time, Time.time);
         Assert.True(title.activeSelf && hideDog.activeSelf && !restart.activeSelf);
         Assert.Equal("$0", player.GetComponent<ScoreCounter>().coinText.text);
-    }
-
-    [Fact]
-    public void ButtonsWorkOnlyWhileTheirPanelShows()
-    {
-        Load();
-        GameObject first = player;
-        Press("p r");
-        Assert.Same(first, player);
-        player.transform.position = Position("Obstacle");
-        Press("");
-        Assert.True(restart.activeSelf);
     }
 
     [Fact]
