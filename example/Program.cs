@@ -70,7 +70,7 @@ public static class Program
     static GameObject Moving(GameObject thing, float x)
     {
         thing.transform.position = new Vector3(x, 0f);
-        thing.AddComponent<Rigidbody2D>().velocity = new Vector2(2f, 0f);
+        thing.AddComponent<Rigidbody2D>().velocity = new Vector2(player.GetComponent<PlayerScript>().directionX, 0f);
         return thing;
     }
 
